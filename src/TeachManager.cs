@@ -148,9 +148,10 @@ public class TeachManager : MonoBehaviour {
             //2 关卡
             else if(GlobalData.instance.is2Teached == false && GlobalData.instance.level == 2 && GameUIManager.instance.isStart == true)
             {
-                // Level 2 waits for the Right state and then calls ZFunctionClick itself. It does
-                // not pause time or set curBool; it points the hand at the skill button instead.
-                if( GlobalData.instance.ball.GetComponent<controller>().state == ControlState.Right)
+                // Level 2 blocks taps until its tutorial is done, so once the ball is free (state
+                // None) this calls ZFunctionClick itself. It does not pause time or set curBool; it
+                // points the hand at the skill button instead.
+                if( GlobalData.instance.ball.GetComponent<controller>().state == StateType.None)
                 {
                     GlobalData.instance.ball.GetComponent<controller>().ZFunctionClick();
                     Teach2Shou.SetActive(true);
