@@ -54,16 +54,20 @@ public class CameraFollow : MonoBehaviour
         }
     }
 
-    //回到开始的视角
+    //回到开始的视角,环里显示选用的球
     public void HXAniCameraMove()
     {
         StopCoroutine("MoveBack");
-        StartCoroutine("MoveBack");
+        StartCoroutine("MoveBack", false);
     }
 
+    /// <summary>
+    /// On a timed level the next ball follows, once the camera is back.
+    /// </summary>
     public void HXAniCameraReturn()
     {
-        HXAniCameraMove();
+        StopCoroutine("MoveBack");
+        StartCoroutine("MoveBack", true);
     }
 
     public void HXAniCameraMoveStop()
@@ -71,8 +75,10 @@ public class CameraFollow : MonoBehaviour
         StopCoroutine("MoveBack");
     }
 
-    IEnumerator MoveBack()
+    IEnumerator MoveBack(bool nextBall)
     {
+        // One ring for each chapter of 18 levels, as in Generate.Preview; CountDown closes it.
+        GameUIManager.instance.previewHX[Mathf.Min((GlobalData.instance.level - 1) / 18, 3)].GetComponent<PreViewHX>().OpenBall();
         Vector3 from = transform.localPosition;
         for (float t = 0; t < 1; t += Time.deltaTime)
         {
@@ -80,5 +86,9 @@ public class CameraFollow : MonoBehaviour
             yield return null;
         }
         transform.localPosition = Vector3.zero;
+        if (nextBall)
+        {
+            GameUIManager.instance.StartCoroutine(GameUIManager.instance.CountDown());
+        }
     }
 }

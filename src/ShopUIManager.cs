@@ -183,7 +183,9 @@ public class ShopUIManager : MonoBehaviour
         {
             libaotishi.SetActive(true);
         }
-    
+        // Paging centres a ball; the page shows the ball now in the centre (item5 is upgrade 0).
+        Grid.GetComponent<UICenterOnChild>().onCenter = delegate(GameObject centered) { display(centered.name); };
+        Grid1.GetComponent<UICenterOnChild>().onCenter = delegate(GameObject centered) { displayitem(int.Parse(centered.name.Split('m')[1]) - 5); };
     }
 
 
@@ -192,6 +194,7 @@ public class ShopUIManager : MonoBehaviour
 
 
     public void display(string item) {
+        currentBallName = item;
         if (item == "item1")
         {
             button_shangyiye.SetActive(false);

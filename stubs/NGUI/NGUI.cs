@@ -146,7 +146,8 @@ public class UICenterOnChild : MonoBehaviour
     public void PreviousPage() => Page(-1);
     public void CenterMap(int index) => CenterOn(transform.GetChild(index));
 
-    // The next or previous active child, staying within the first and the last.
+    // The next or previous active child, staying within the first and the last. Before any
+    // centring, the child nearest the panel's centre counts as the centred one.
     void Page(int step)
     {
         var active = new System.Collections.Generic.List<Transform>();
@@ -155,7 +156,12 @@ public class UICenterOnChild : MonoBehaviour
                 active.Add(child);
         if (active.Count == 0)
             return;
-        int index = centeredObject == null ? 0 : active.IndexOf(centeredObject.transform) + step;
-        CenterOn(active[System.Math.Clamp(index, 0, active.Count - 1)]);
+        int index = centeredObject == null ? -1 : active.IndexOf(centeredObject.transform);
+        if (index < 0)
+        {
+            Vector3 centre = -(transform.parent.localPosition + transform.localPosition);
+            index = active.FindIndex(a => active.TrueForAll(b => Vector3.Distance(a.localPosition, centre) <= Vector3.Distance(b.localPosition, centre)));
+        }
+        CenterOn(active[System.Math.Clamp(index + step, 0, active.Count - 1)]);
     }
 }

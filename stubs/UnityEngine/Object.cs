@@ -39,6 +39,8 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object => Host.FindObjectOfType<T>();
     }
 
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
@@ -106,7 +108,10 @@ namespace UnityEngine
 
         // Calls the method (public or not) on every behaviour of this object; a method without a
         // parameter is called even when an argument is given.
-        public void SendMessage(string methodName, object value = null)
+        public void SendMessage(string methodName, object value = null) =>
+            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
+
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!activeInHierarchy)
                 return;
@@ -114,7 +119,7 @@ namespace UnityEngine
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour b)
                     received |= Host.Call(b, methodName, value, true);
-            if (!received)
+            if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogWarning("SendMessage " + methodName + " has no receiver on " + name);
         }
 
