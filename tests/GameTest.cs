@@ -54,6 +54,8 @@ public abstract class GameTest : IDisposable
     // would (a ball at rest counts as stuck on a board).
     protected static void Play(int level)
     {
+        if (level > 18)
+            Data.maxLevel = 4;
         Run("send GameUIManager OnPlayGame", "send GameUIManager onMode" + ((level - 1) / 18 + 1), "send " + level + " onButtonClick");
         WaitForBall();
     }

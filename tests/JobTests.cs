@@ -282,7 +282,6 @@ public class JobTests : GameTest
     [Fact]
     public void Job15_ARocketWarnsThenKillsTheBall()
     {
-        Data.maxLevel = 4;
         Play(57);
         Assert.True(WaitFor(() => UI.gantanhao.activeSelf, 20));
         Assert.True(WaitFor(() => Find("huojian") != null, 2));
