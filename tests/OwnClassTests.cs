@@ -9,28 +9,29 @@ public class OwnClassTests : GameTest
     [Fact]
     public void AudioManagerPlaysEffectsOnFreeSourcesAndFindsTheirClips()
     {
+        Assert.True(Audio.audioSource[0].isPlaying);
+        Audio.OFF("Music");
+        Assert.False(Audio.audioSource[0].isPlaying);
         Assert.Null(Audio.isClipAt("boom"));
         Audio.Play("boom");
         Audio.Play("hit1");
         AudioSource boom = Audio.isClipAt("boom"), hit = Audio.isClipAt("hit1");
-        Assert.NotSame(Audio.audioSource[0], boom);
+        Assert.Equal("MenuMusic", Audio.audioSource[0].clip.name);
         Assert.NotSame(boom, hit);
         Assert.True(boom.isPlaying && hit.isPlaying);
-        Assert.Equal("MenuMusic", Audio.audioSource[0].clip.name);
 
         Audio.StopPlay("boom");
         Assert.False(boom.isPlaying);
         Audio.Play("robot");
         Assert.Same(boom, Audio.isClipAt("robot"));
-
         Audio.OFF("Sound");
         Assert.False(hit.isPlaying);
-        Assert.True(Audio.audioSource[0].isPlaying);
-        Audio.OFF("Music");
-        Assert.False(Audio.audioSource[0].isPlaying);
+
         Audio.PlayMusic("GameMusic");
         Assert.True(Audio.audioSource[0].loop && Audio.audioSource[0].isPlaying);
         Assert.Equal("GameMusic", Audio.audioSource[0].clip.name);
+        Audio.Play("boom");
+        Assert.True(Audio.audioSource[0].isPlaying);
     }
 
     [Fact]
