@@ -8,14 +8,13 @@ public class UIRect : MonoBehaviour
 {
     public class AnchorPoint
     {
-        public Transform target;
         public int absolute;
 
-        // Places the anchored side at localPos within parent, counted from the target.
+        // Places the anchored side at localPos within parent; nothing here anchors to another
+        // widget, so the offset is counted from the parent's origin.
         public void SetHorizontal(Transform parent, float localPos)
         {
-            float from = target == null ? 0 : target.position.x - parent.position.x;
-            absolute = (int)System.Math.Floor(localPos - from + 0.5f);
+            absolute = (int)System.Math.Floor(localPos + 0.5f);
         }
     }
 

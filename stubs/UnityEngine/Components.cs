@@ -109,10 +109,7 @@ namespace UnityEngine
 
     public sealed class BoxCollider2D : Collider2D { }
 
-    public sealed class BoxCollider : Behaviour
-    {
-        public bool isTrigger;
-    }
+    public sealed class BoxCollider : Behaviour { }
 
     public sealed class SpringJoint2D : Behaviour
     {

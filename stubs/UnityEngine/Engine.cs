@@ -28,7 +28,7 @@ namespace UnityEngine
 
     public enum SystemLanguage { Chinese, English }
 
-    public enum KeyCode { None, Escape }
+    public enum KeyCode { Escape }
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
@@ -105,9 +105,11 @@ namespace UnityEngine
 
         static void Write() => File.WriteAllText(FilePath, JsonSerializer.Serialize(Data));
 
+        static bool Remove(string key) => Data.ints.Remove(key) | Data.floats.Remove(key) | Data.strings.Remove(key);
+
         static void Set<T>(Dictionary<string, T> into, string key, T value)
         {
-            DeleteKey(key);
+            Remove(key);
             into[key] = value;
             Write();
         }
@@ -122,7 +124,7 @@ namespace UnityEngine
 
         public static void DeleteKey(string key)
         {
-            if (Data.ints.Remove(key) | Data.floats.Remove(key) | Data.strings.Remove(key))
+            if (Remove(key))
                 Write();
         }
 
