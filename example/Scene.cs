@@ -73,7 +73,6 @@ public static class Scene
         BuildPanels(ui, root);
         BuildShop(ui, shop, root);
         BuildTeach(teach);
-        Fill(ui, root);
         Fill(generate, prefabs);
         Host.Load();
     }
@@ -208,8 +207,6 @@ public static class Scene
         generate.item3 = balls[2];
         generate.item4 = balls[3];
 
-        generate.smallStar = Make("smallStar", prefabs);
-        generate.StarPrefab = Make("StarPrefab", prefabs);
         generate.rocketPerfab = Rocket("rocket", prefabs);
         generate.rocketPerfab1 = Rocket("rocket1", prefabs);
         generate.dunXiaoguoPerfab = Make("dunXiaoguo", prefabs);
@@ -384,10 +381,7 @@ public static class Scene
         Make("Sprite", hetun.transform).AddComponent<UISprite>().spriteName = "ht01";
         Make("paticle", hetun.transform);
         Make("Sprite", Make("GameObject", ball.transform).transform).AddComponent<UISprite>().spriteName = "zhuazi1";
-        control.qiuPengZhuang = Make("qiuPengZhuang", prefabs);
-        control.baozha = Make("baozha", prefabs);
-        control.AnChun = Make("AnChun", prefabs);
-        control.SJQ = Make("SJQ", prefabs);
+        Fill(control, prefabs, "qiuPengZhuang", "baozha", "AnChun", "SJQ");
         control.SJQ.AddComponent<UISprite>();
         control.SJQ.AddComponent<SJQAnimation>();
         return ball;
