@@ -104,12 +104,10 @@ namespace UnityEngine
             Broadcast("OnGUI");
             keysDown.Clear();
             buttonsDown.Clear();
-            foreach ((Object obj, double at) in doomed.ToArray())
-                if (at <= time + 1e-6)
-                {
-                    doomed.Remove((obj, at));
-                    DestroyNow(obj);
-                }
+            List<(Object obj, double at)> due = doomed.FindAll(d => d.at <= time + 1e-6);
+            doomed.RemoveAll(d => d.at <= time + 1e-6);
+            foreach ((Object obj, double at) in due)
+                DestroyNow(obj);
             behaviours.RemoveAll(b => b.IsDestroyed);
         }
 
