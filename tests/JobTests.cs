@@ -238,8 +238,7 @@ public class JobTests : GameTest
         Assert.True(UI.PausePanel.activeSelf);
         Assert.False(AudioManager.instance.isClipAt("GameMusic").isPlaying);
         Assert.Equal(5f / 7, UI.MusicPauseSlider.value, 3);
-        UI.MusicPauseSlider.value = 0.1f;
-        Run("send GameUIManager OnPauseMusic");
+        Run("send MusicPauseSlider set_value 0.1", "send GameUIManager OnPauseMusic");
         Assert.False(Data.isMusicOn);
         Assert.Equal(2f / 7, UI.MusicPauseSlider.value, 3);
         Assert.Equal(0, PlayerPrefs.GetInt("isMusicOn"));
@@ -266,8 +265,8 @@ public class JobTests : GameTest
         Assert.True(UI.bingDong.activeSelf);
         Assert.Equal(7, Data.PropsCount[1]);
 
-        Data.PropsCount[2] = 0;
-        Run("send GameUIManager OnShield");
+        for (int i = 0; i < 8; i++)
+            Run("send GameUIManager OnShield");
         Assert.True(UI.buyPropsPanel.activeSelf);
         Assert.Equal("150", UI.propsCoinLabel.text);
         Run("send GameUIManager AddProps");
