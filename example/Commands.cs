@@ -75,7 +75,9 @@ public static class Commands
         if (other == null)
             return;
         Collider2D ballCollider = ball.GetComponent<Collider2D>(), otherCollider = other.GetComponent<Collider2D>();
-        if (!enter)
+        if (enter && otherCollider != null && !otherCollider.enabled)
+            Console.WriteLine("no contact: the collider of " + name + " is off");
+        else if (!enter)
         {
             ball.SendMessage("OnTriggerExit2D", otherCollider, SendMessageOptions.DontRequireReceiver);
             other.SendMessage("OnTriggerExit2D", ballCollider, SendMessageOptions.DontRequireReceiver);

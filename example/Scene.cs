@@ -278,6 +278,8 @@ public static class Scene
         if (n == 54)
         {
             ui.boss = Make("boss", level.transform, 0, 250);
+            ui.boss.tag = "boss";
+            ui.boss.AddComponent<BoxCollider2D>();
             ui.boss.AddComponent<Animator>().enabled = false;
             ui.boss.AddComponent<BossManager>();
         }

@@ -88,7 +88,7 @@ public class CameraFollow : MonoBehaviour
         transform.localPosition = Vector3.zero;
         if (nextBall)
         {
-            GameUIManager.instance.StartCoroutine(GameUIManager.instance.CountDown());
+            GameUIManager.instance.StartCoroutine("previewBall");
         }
     }
 }

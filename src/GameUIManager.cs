@@ -235,6 +235,8 @@ public class GameUIManager : MonoBehaviour
             musicSprite.spriteName = "guanshengyin";
         }
         SkillBtnCancelClick();
+        // Paging centres a chapter page; only its dot shows (page1 is 0).
+        Grid.GetComponent<UICenterOnChild>().onCenter = delegate(GameObject centered) { DisplayModePoint(int.Parse(centered.name.Split('e')[1]) - 1); };
 
         //ios gamecenter消息
         Social.localUser.Authenticate(ProcessAuthentication);
@@ -772,6 +774,7 @@ public class GameUIManager : MonoBehaviour
         }
 
         CleanScene();
+        Generate.GetComponent<Generate>().CloseLevel(GlobalData.instance.level);
         DisplayLevel();
 
         // This short delay comes before centering, after the map has just been activated.
@@ -2265,6 +2268,7 @@ public class GameUIManager : MonoBehaviour
         }
 
         CleanScene();
+        Generate.GetComponent<Generate>().CloseLevel(GlobalData.instance.level);
         CloseRoket();
 
         Menu.SetActive(false);

@@ -62,11 +62,13 @@ public class JobTests : GameTest
         Assert.False(UI.Menu.activeSelf);
         Assert.Equal("0", UI.starAllLabel.text);
         Assert.True(UI.LockMode[0].activeSelf);
+        Assert.Equal(new[] { true, false, false, false }, System.Array.ConvertAll(UI.modePoint, dot => dot.activeSelf));
         Run("send GameUIManager onMode2");
         Assert.False(UI.mode2.activeSelf);
         Run("send GameUIManager NextPage", "wait 1");
         Assert.Equal("page2", UI.Grid.GetComponent<UICenterOnChild>().centeredObject.name);
         Assert.Equal(-640, UI.levelDrag.transform.localPosition.y, 1);
+        Assert.Equal(new[] { false, true, false, false }, System.Array.ConvertAll(UI.modePoint, dot => dot.activeSelf));
         Run("send GameUIManager PreviousPage");
         Assert.Equal("page1", UI.Grid.GetComponent<UICenterOnChild>().centeredObject.name);
 
@@ -103,6 +105,7 @@ public class JobTests : GameTest
 
         // Level 5's finish is below the screen: the camera pans down until a tap skips it.
         Run("send GameUIManager backnormal", "wait 0.2", "send 5 onButtonClick", "wait 0.5");
+        Assert.Null(Find("Level 3"));
         Assert.Equal(CameraFollow.cameraState.Down, CameraFollow.instance.state);
         Assert.True(UI.myCamera.transform.localPosition.y < -100);
         Run("send GameUIManager ZFunctionClick");
@@ -142,6 +145,13 @@ public class JobTests : GameTest
         Assert.False(Data.ball.activeSelf);
         Run("wait 1.4");
         Assert.True(UI.losePanel.activeSelf);
+
+        // Any boss but the saw costs a heart.
+        Restart();
+        Play(54);
+        Run("touch boss");
+        Assert.Equal(1, HeartsLost);
+        Assert.NotNull(Find("qiuPengZhuang(Clone)"));
     }
 
     [Fact]
@@ -187,6 +197,14 @@ public class JobTests : GameTest
             Run("touch Gouwuche");
             Assert.Equal(ball + "/5", count.text);
             Assert.False(Data.ball.activeSelf);
+            string shown = "";
+            WaitFor(() =>
+            {
+                if (UI.UICountDownTime.gameObject.activeSelf && !shown.EndsWith(UI.UICountDownTime.text))
+                    shown += UI.UICountDownTime.text;
+                return Data.ball.activeSelf;
+            }, 8);
+            Assert.Equal("321", shown);
             WaitForBall();
         }
         Run("touch Gouwuche", "wait 5");
@@ -304,7 +322,7 @@ public class JobTests : GameTest
         Assert.Equal("Up", body.GetComponent<Animator>().state);
         Assert.True(board.GetComponent<BoardTranslate>().isMoving);
         Assert.NotEqual(0, board.transform.localPosition.x);
-        Run("touch yuan");
+        Run("touch yuan", "wait 0.3", "touch yuan");
         Assert.Equal(1, HeartsLost);
         Run("wait 10");
         Assert.Equal("down", body.GetComponent<Animator>().state);
@@ -345,6 +363,10 @@ public class JobTests : GameTest
         Run("send GameUIManager OnShop");
         Assert.True(UI.Shop.activeSelf);
         Assert.Equal("Open", UI.Shop.GetComponent<Animator>().state);
+        Assert.True(Shop.button_currentUse.activeSelf);
+        Assert.Equal("", Shop.price.text);
+        Run("send ShopUIManager onButtonUse");
+        Assert.Equal("item1", Data.currentUseBall);
         Run("send ShopUIManager NextPage");
         Assert.Equal("3000", Shop.price.text);
         Run("send ShopUIManager onBuyBall");

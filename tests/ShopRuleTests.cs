@@ -77,5 +77,8 @@ public class ShopRuleTests : GameTest
         Assert.False(UI.Shop.activeSelf);
         Assert.True(UI.normalMap.activeSelf);
         Assert.True(UI.mode1.activeSelf);
+        Run("send 5 onButtonClick");
+        Assert.Null(Find("Level 3"));
+        Assert.NotNull(Find("Level 5"));
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for NGUI, the user-interface kit (a working replacement for the members the game calls):
 // widgets, sprites and labels hold what they show (nothing is drawn), progress bars keep their
 // value within 0..1, a grid lays its children out in a row, a spring panel glides to its target,
-// and UICenterOnChild centres a child of its grid by giving the panel above it a target.
+// and UICenterOnChild centres a child of its grid by giving the panel above it a target (when
+// enabled, the child nearest the panel's centre).
 using UnityEngine;
 
 public class UIRect : MonoBehaviour
@@ -145,22 +146,39 @@ public class UICenterOnChild : MonoBehaviour
     public void PreviousPage() => Page(-1);
     public void CenterMap(int index) => CenterOn(transform.GetChild(index));
 
+    // Enabling it centres the active child nearest the panel's centre.
+    void OnEnable()
+    {
+        var active = Active();
+        if (active.Count > 0)
+            CenterOn(active[Nearest(active)]);
+    }
+
     // The next or previous active child, staying within the first and the last. Before any
     // centring, the child nearest the panel's centre counts as the centred one.
     void Page(int step)
+    {
+        var active = Active();
+        if (active.Count == 0)
+            return;
+        int index = centeredObject == null ? -1 : active.IndexOf(centeredObject.transform);
+        if (index < 0)
+            index = Nearest(active);
+        CenterOn(active[System.Math.Clamp(index + step, 0, active.Count - 1)]);
+    }
+
+    System.Collections.Generic.List<Transform> Active()
     {
         var active = new System.Collections.Generic.List<Transform>();
         foreach (Transform child in transform)
             if (child.gameObject.activeSelf)
                 active.Add(child);
-        if (active.Count == 0)
-            return;
-        int index = centeredObject == null ? -1 : active.IndexOf(centeredObject.transform);
-        if (index < 0)
-        {
-            Vector3 centre = -(transform.parent.localPosition + transform.localPosition);
-            index = active.FindIndex(a => active.TrueForAll(b => Vector3.Distance(a.localPosition, centre) <= Vector3.Distance(b.localPosition, centre)));
-        }
-        CenterOn(active[System.Math.Clamp(index + step, 0, active.Count - 1)]);
+        return active;
+    }
+
+    int Nearest(System.Collections.Generic.List<Transform> active)
+    {
+        Vector3 centre = -(transform.parent.localPosition + transform.localPosition);
+        return active.FindIndex(a => active.TrueForAll(b => Vector3.Distance(a.localPosition, centre) <= Vector3.Distance(b.localPosition, centre)));
     }
 }
