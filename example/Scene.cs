@@ -431,6 +431,7 @@ public static class Scene
         Fill(shop, shop.Panel_Remai.transform, "button_buy", "button_use", "button_currentUse", "price", "yiyongyou", "grey",
             "displayJinbi", "displayMeijin", "isUseSprite", "endurance1", "endurance2", "endurance3", "endurance4",
             "button_shangyiye", "button_xiayiye", "noshangyiye", "onxiayiye", "remai_jinbi", "remai_buzu", "hot");
+        shop.remai_buzu.SetActive(false);
         shop.Panel_dragRemai = Make("Panel_dragRemai", s);
         shop.Panel_dragRemai.AddComponent<SpringPanel>();
         shop.Grid = Make("Grid", shop.Panel_dragRemai.transform);
@@ -450,14 +451,18 @@ public static class Scene
         shop.Grid1 = Make("Grid1", scroll.transform);
         shop.Grid1.AddComponent<UIGrid>();
         shop.Grid1.AddComponent<UICenterOnChild>();
-        for (int i = 5; i <= 8; i++)
-            Make("item" + i, shop.Grid1.transform);
+        shop.guang = new GameObject[4];
+        for (int i = 1; i <= 4; i++)
+        {
+            // A ball's page (item5 for item1) holds its glow, level marks and life pips.
+            Transform page = Make("item" + (i + 4), shop.Grid1.transform).transform;
+            shop.guang[i - 1] = Make("guang" + i, page);
+            Fill(shop, page, "item" + i + "Level", "endurance" + i + "_shengji");
+        }
         shop.jingyanBar = Make("jingyanBar", up).AddComponent<UIProgressBar>();
         Make("Foreground", shop.jingyanBar.transform).AddComponent<UISprite>();
         Fill(shop, up, "jingyanBai", "shengjiJinbi", "button_shengji", "noshengji", "shengjiEffect", "shengjiZuo", "shengjiYou",
-            "shengjiZuoan", "shengjiYouan", "endurance1_shengji", "endurance2_shengji", "endurance3_shengji",
-            "endurance4_shengji", "item1Level", "item2Level", "item3Level", "item4Level", "guang", "shengji_jinbi",
-            "shengji_buzu", "shang");
+            "shengjiZuoan", "shengjiYouan", "shengji_jinbi", "shengji_buzu", "shang");
         shop.liangxin = new GameObject[4];
         for (int i = 0; i < 4; i++)
             (shop.liangxin[i] = Make("liangxin" + (i + 1), up)).AddComponent<UISprite>();
@@ -472,6 +477,13 @@ public static class Scene
         Transform strengthen = shop.Panel_Jiaqiang.transform;
         Fill(shop, strengthen, "yingwenMiaoshu", "zhongwenMiaoshu", "yiwancheng", "wanchengyincang", "goldLabel", "propsTime",
             "propsNextLevel");
+        for (int i = 0; i < 4; i++)
+        {
+            // The price and next step hide with their group once the power-up is complete.
+            shop.yiwancheng[i].SetActive(false);
+            shop.goldLabel[i].transform.SetParent(shop.wanchengyincang[i].transform, false);
+            shop.propsNextLevel[i].transform.SetParent(shop.wanchengyincang[i].transform, false);
+        }
         shop.HeartLevel = Points("HeartLevel", strengthen);
         shop.FreezeLevel = Points("FreezeLevel", strengthen);
         shop.ShieldLevel = Points("ShieldLevel", strengthen);

@@ -369,6 +369,7 @@ public class JobTests : GameTest
         Assert.Equal("item1", Data.currentUseBall);
         Run("send ShopUIManager NextPage");
         Assert.Equal("3000", Shop.price.text);
+        Assert.False(Shop.remai_buzu.activeSelf);
         Run("send ShopUIManager onBuyBall");
         Assert.Equal(2000, Data.gold);
         Assert.True(Shop.remai_buzu.activeSelf);
@@ -392,6 +393,7 @@ public class JobTests : GameTest
     {
         Run("send GameUIManager OnShop", "send ShopUIManager onShengjiClick");
         Assert.Equal("2000", Shop.shengjiJinbi.text);
+        Assert.False(Shop.item2Level[0].activeInHierarchy || Shop.endurance2_shengji[0].activeInHierarchy || Shop.guang[1].activeInHierarchy);
         Run("send ShopUIManager onButtonLevelUp");
         Assert.Equal(0, Data.gold);
         Assert.Equal(3, Data.ballLife[0]);
@@ -418,6 +420,13 @@ public class JobTests : GameTest
         Assert.Equal("4000", Shop.goldLabel[1].text);
         Restart();
         Assert.Equal(2, Data.Props[1]);
+        Data.gold = 50000;
+        Run("send GameUIManager OnShop", "send ShopUIManager OnJiaQiangClick");
+        Assert.False(Shop.yiwancheng[1].activeSelf);
+        Run("send ShopUIManager onFreezeClick", "wait 1", "send ShopUIManager onFreezeClick", "wait 1", "send ShopUIManager onFreezeClick");
+        Assert.Equal(5, Data.Props[1]);
+        Assert.True(Shop.yiwancheng[1].activeSelf);
+        Assert.False(Shop.goldLabel[1].gameObject.activeInHierarchy || Shop.propsNextLevel[1].gameObject.activeInHierarchy);
     }
 
     [Fact]

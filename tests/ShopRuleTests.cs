@@ -57,8 +57,6 @@ public class ShopRuleTests : GameTest
         Run("send ShopUIManager onShieldClick");
         Assert.Equal(34000, Data.gold);
         Assert.Equal(5, Data.Props[2]);
-        Assert.True(Shop.yiwancheng[2].activeSelf);
-        Assert.False(Shop.wanchengyincang[2].activeSelf);
         Run("send ShopUIManager onDoublegoldClick");
         Assert.Equal(28000, Data.gold);
         Assert.Equal("3", Shop.propsTime[3].text);
