@@ -429,7 +429,7 @@ public static class Scene
 
         shop.Panel_Remai = Make("Panel_Remai", s);
         Fill(shop, shop.Panel_Remai.transform, "button_buy", "button_use", "button_currentUse", "price", "yiyongyou", "grey",
-            "displayJinbi", "displayMeijin", "isUseSprite", "endurance1", "endurance2", "endurance3", "endurance4",
+            "displayJinbi", "displayMeijin", "isUseSprite",
             "button_shangyiye", "button_xiayiye", "noshangyiye", "onxiayiye", "remai_jinbi", "remai_buzu", "hot");
         shop.remai_buzu.SetActive(false);
         shop.Panel_dragRemai = Make("Panel_dragRemai", s);
@@ -442,7 +442,12 @@ public static class Scene
         {
             shop.sprite[i] = Make("item" + (i + 1), shop.Grid.transform, i * 200, 0);
             Make("ball", shop.sprite[i].transform).AddComponent<MyDraggable>();
+            // A ball's page holds its life pips; the game lights them when it shows that ball.
+            Fill(shop, shop.sprite[i].transform, "endurance" + (i + 1));
         }
+        foreach (GameObject[] pips in new[] { shop.endurance1, shop.endurance2, shop.endurance3, shop.endurance4 })
+            foreach (GameObject pip in pips)
+                pip.SetActive(false);
 
         shop.Panel_Shengji = Make("Panel_Shengji", s);
         Transform up = shop.Panel_Shengji.transform;

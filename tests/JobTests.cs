@@ -365,10 +365,14 @@ public class JobTests : GameTest
         Assert.Equal("Open", UI.Shop.GetComponent<Animator>().state);
         Assert.True(Shop.button_currentUse.activeSelf);
         Assert.Equal("", Shop.price.text);
+        Assert.True(Shop.endurance1[1].activeInHierarchy);
+        Assert.False(Shop.endurance2[0].activeInHierarchy);
         Run("send ShopUIManager onButtonUse");
         Assert.Equal("item1", Data.currentUseBall);
         Run("send ShopUIManager NextPage");
         Assert.Equal("3000", Shop.price.text);
+        Assert.True(Shop.endurance2[1].activeInHierarchy && Shop.endurance1[1].activeInHierarchy);
+        Assert.False(Shop.endurance2[2].activeSelf);
         Assert.False(Shop.remai_buzu.activeSelf);
         Run("send ShopUIManager onBuyBall");
         Assert.Equal(2000, Data.gold);
