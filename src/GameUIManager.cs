@@ -1959,7 +1959,7 @@ public class GameUIManager : MonoBehaviour
         {
             AudioManager.instance.Play("MenuPlay");
         }
-        // pagCur is held between 1 and 4. Going past 4 sets it to 3.
+        // pagCur is held between 1 and 4.
         pagCur--;
         if (pagCur < 1)
         {
@@ -1978,7 +1978,7 @@ public class GameUIManager : MonoBehaviour
 
         if (pagCur > 4)
         {
-            pagCur = 3;
+            pagCur = 4;
         }
         Grid.GetComponent<UICenterOnChild>().PreviousPage();
     }
@@ -2858,7 +2858,7 @@ public class GameUIManager : MonoBehaviour
 			remainTime.text = ClockTime (timetotal);
 			yield return new WaitForSeconds(1.0f);
 			while (timetotal>0) {
-				// While isStart is false the loop keeps looping without yielding.
+				// Once play is cleared the clock stops.
 				if(isStart){
 					timetotal--;
 					remainTime.text=ClockTime(timetotal);
@@ -2869,6 +2869,8 @@ public class GameUIManager : MonoBehaviour
 						StartCoroutine (TipToBig());
 					}
 					yield return new WaitForSeconds(1.0f);
+				} else {
+					break;
 				}
 			}
             // Running out of time kills the ball, but only if play is still on.

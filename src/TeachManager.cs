@@ -377,7 +377,7 @@ public class TeachManager : MonoBehaviour {
         SetBool(curBool);
         Group.SetActive(false);
         Teach2Shou.GetComponent<Animation>().enabled = true;
-        Kuang.transform.GetChild(1).transform.localRotation = new Quaternion(0, 0, 0, 0);
+        Kuang.transform.GetChild(1).transform.localRotation = Quaternion.identity;
     }
 
 

@@ -595,7 +595,7 @@ public class controller : MonoBehaviour {
 
 	//ball to the hole distance and point follow ball
 	void ballTopointDistance(){
-		if (point.Length == 0&&!GameUIManager.instance.isStart) {
+		if (point.Length == 0||!GameUIManager.instance.isStart) {
 			return;
 		}
 		for (int i = 0; i < point.Length; i++) {
