@@ -1,11 +1,8 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class PreViewHX : MonoBehaviour {
 
     public GameObject[] ball;
-
-    private static Dictionary<string, int> cx;
 
     // Use this for initialization
     void Start()

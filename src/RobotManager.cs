@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 public class RobotManager : MonoBehaviour
 {
     public GameObject jqr,jg;
-    static Dictionary<string, int> cy;
     int movetime = 10;
     // Use this for initialization
     void Start()

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 using System;
 
 public class ShopUIManager : MonoBehaviour
@@ -165,8 +164,6 @@ public class ShopUIManager : MonoBehaviour
     public GameObject hot, shang;
 
     private bool isheart, isFreeze, isShield, isDoublegold;
-
-    private static Dictionary<string, int> cz;
 
     void Awake() {
         instance = this;

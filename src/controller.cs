@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using System.Collections.Generic;
 
 public enum StateType {
 	None, Pingpong, Push, Change
@@ -43,9 +42,6 @@ public class controller : MonoBehaviour {
 	//jump board number add  
 	bool isAdd;
 	bool isInterval;
-	static Dictionary<string, int> db;
-	static Dictionary<string, int> dd;
-	static Dictionary<string, int> df;
 
 	void Start () {
 		if(Application.platform==RuntimePlatform.IPhonePlayer){
