@@ -61,13 +61,11 @@ public class MainManager : MonoBehaviour
 
 		ShareSDK.setPlatformConfig(PlatformType.Twitter, twitter);
 		//*********Google+**********
-		Hashtable flickr = new Hashtable();
-		// Variable names from here on do not match their platforms; only the PlatformType passed
-		// to setPlatformConfig decides where each table goes.
-		flickr.Add("client_id", "YOUR_GOOGLE_CLIENT_ID");
-		flickr.Add("client_secret", "YOUR_GOOGLE_CLIENT_SECRET");
-		flickr.Add ("redirect_uri", "http://localhost");
-		ShareSDK.setPlatformConfig(PlatformType.GooglePlus, flickr);
+		Hashtable google = new Hashtable();
+		google.Add("client_id", "YOUR_GOOGLE_CLIENT_ID");
+		google.Add("client_secret", "YOUR_GOOGLE_CLIENT_SECRET");
+		google.Add ("redirect_uri", "http://localhost");
+		ShareSDK.setPlatformConfig(PlatformType.GooglePlus, google);
 		//*********邮件**********
 		ShareSDK.setPlatformConfig (PlatformType.Mail, null);
 		//*********打印**********
@@ -75,20 +73,20 @@ public class MainManager : MonoBehaviour
 		//*********拷贝**********
 		ShareSDK.setPlatformConfig (PlatformType.Copy, null);
 		//*********Pinterest**********
-		Hashtable line = new Hashtable();
-		line.Add("client_id", "YOUR_PINTEREST_CLIENT_ID");
-		ShareSDK.setPlatformConfig(PlatformType.Pinterest, line);
+		Hashtable pinterest = new Hashtable();
+		pinterest.Add("client_id", "YOUR_PINTEREST_CLIENT_ID");
+		ShareSDK.setPlatformConfig(PlatformType.Pinterest, pinterest);
 		//**********Flickr**********
-		Hashtable pocket = new Hashtable();
-		pocket.Add("api_key", "YOUR_FLICKR_API_KEY");
-		pocket.Add("api_secret", "YOUR_FLICKR_API_SECRET");
-		ShareSDK.setPlatformConfig(PlatformType.Flickr, pocket);
+		Hashtable flickr = new Hashtable();
+		flickr.Add("api_key", "YOUR_FLICKR_API_KEY");
+		flickr.Add("api_secret", "YOUR_FLICKR_API_SECRET");
+		ShareSDK.setPlatformConfig(PlatformType.Flickr, flickr);
 		//**********Instagram**********
-		Hashtable tumblr = new Hashtable();
-		tumblr.Add("client_id", "YOUR_INSTAGRAM_CLIENT_ID");
-		tumblr.Add("client_secret", "YOUR_INSTAGRAM_CLIENT_SECRET");
-		tumblr.Add ("redirect_uri", "http://sharesdk.cn");
-		ShareSDK.setPlatformConfig(PlatformType.Instagram, tumblr);
+		Hashtable instagram = new Hashtable();
+		instagram.Add("client_id", "YOUR_INSTAGRAM_CLIENT_ID");
+		instagram.Add("client_secret", "YOUR_INSTAGRAM_CLIENT_SECRET");
+		instagram.Add ("redirect_uri", "http://sharesdk.cn");
+		ShareSDK.setPlatformConfig(PlatformType.Instagram, instagram);
 
 	}
 
