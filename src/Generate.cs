@@ -116,15 +116,13 @@ public class Generate : MonoBehaviour {
 		GlobalData.instance.ball.GetComponent<controller>().Init();
 		OpenTeach();
 		// A level may appear in both rocket lists (68, 70 and 71 do), and then both rockets start.
-		int _n = rightRocketLevel.Length;
-		int _m = leftRocketLevel.Length; 
-		for(int i = 0;i<_n;i++){
+		for(int i = 0;i<rightRocketLevel.Length;i++){
 			if(rightRocketLevel[i] == GlobalData.instance.level){
 				GameUIManager.instance.startRocket();
 				break;
 			}
 		}
-		for(int j= 0;j<_m;j++){
+		for(int j= 0;j<leftRocketLevel.Length;j++){
 			if(leftRocketLevel[j] == GlobalData.instance.level){
 				GameUIManager.instance.startRocket1();
 				break;
@@ -296,8 +294,7 @@ public class Generate : MonoBehaviour {
 	/// 碰撞火焰生成
 	/// </summary>
 	public void GenerateBaozha(Vector3 positoin){
-		GameObject _go = null;
-		_go = Instantiate(hjbaozhaPerfab, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;    
+		GameObject _go = Instantiate(hjbaozhaPerfab, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;    
 		_go.transform.parent = GameUIManager.instance.Floor.transform;
 		_go.transform.localPosition = positoin ;
 		_go.transform.localScale = new Vector3(1, 1, 1);
@@ -308,8 +305,7 @@ public class Generate : MonoBehaviour {
 	/// </summary>
 	public void GenerateDunxiaoguo()
 	{
-		GameObject _go = null;
-		_go = Instantiate(dunXiaoguoPerfab, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;	
+		GameObject _go = Instantiate(dunXiaoguoPerfab, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;	
 
 		// The effect goes under the last child not named "GameObject". If there is no such child
 		// it stays unparented, and its position and scale then apply in world space.
