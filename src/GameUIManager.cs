@@ -2439,7 +2439,7 @@ public class GameUIManager : MonoBehaviour
         content["title"] = "Despicable Raccoon";
         content["description"] = "akun studio";
         content["url"] = "http://sharesdk.cn";
-        content["type"] = Convert.ToString(1);
+        content["type"] = "1";
         content["siteUrl"] = "http://pelnelor.com";
         content["site"] = "akun studio";
 
