@@ -12,11 +12,6 @@ public class GoldMove : MonoBehaviour {
     bool isopen;
     int tempi = 0;
 
-
-    public GoldMove()
-    {
-      
-    }
 	// Use this for initialization
 	void Start () {
 	   
