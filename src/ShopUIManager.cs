@@ -848,9 +848,9 @@ public class ShopUIManager : MonoBehaviour
 
         currentItemIndex = index;
 
-        int isShangyiye = 0;
-        int isLeft = 0;
-        int isRight = 0;
+        int ownedCount = 0;
+        int leftmost = 0;
+        int rightmost = 0;
 
 
 
@@ -860,14 +860,14 @@ public class ShopUIManager : MonoBehaviour
             {
                 string name = "item" + (i + 5);
                 Grid1.transform.FindChild(name).gameObject.SetActive(true);
-                isShangyiye++;
-                if (i < isLeft)
+                ownedCount++;
+                if (i < leftmost)
                 {
-                    isLeft = i;
+                    leftmost = i;
                 }
-                if (i > isRight)
+                if (i > rightmost)
                 {
-                    isRight = i;
+                    rightmost = i;
                 }
             }
 
@@ -880,23 +880,23 @@ public class ShopUIManager : MonoBehaviour
 
 
 
-        if (isShangyiye > 1)
+        if (ownedCount > 1)
         {
-            if (index == isLeft)
+            if (index == leftmost)
             {
                 shengjiYou.SetActive(true);
                 shengjiZuo.SetActive(false);
                 shengjiYouan.SetActive(false);
                 shengjiZuoan.SetActive(true);
             }
-            else if (index > isLeft && index < isRight)
+            else if (index > leftmost && index < rightmost)
             {
                 shengjiYou.SetActive(true);
                 shengjiZuo.SetActive(true);
                 shengjiYouan.SetActive(false);
                 shengjiZuoan.SetActive(false);
             }
-            else if (index == isRight)
+            else if (index == rightmost)
             {
                 shengjiYou.SetActive(false);
                 shengjiZuo.SetActive(true);
@@ -1143,15 +1143,15 @@ public class ShopUIManager : MonoBehaviour
         while (jingyanBai.GetComponent<UISprite>().color.a > 0)
         {
             yield return new WaitForSeconds(0.005f);
-            float i = jingyanBai.GetComponent<UISprite>().color.a;
-            i = i - 0.03f;
-            if (i < 0)
+            float a = jingyanBai.GetComponent<UISprite>().color.a;
+            a = a - 0.03f;
+            if (a < 0)
             {
-                i = 0;
+                a = 0;
             }
 
-            jingyanBai.GetComponent<UISprite>().color = new Color(1f, 1f, 1f, i);
-            liangxin[currentItemIndex].GetComponent<UISprite>().color = new Color(1f, 1f, 1f, i);
+            jingyanBai.GetComponent<UISprite>().color = new Color(1f, 1f, 1f, a);
+            liangxin[currentItemIndex].GetComponent<UISprite>().color = new Color(1f, 1f, 1f, a);
         }
         jingyanBai.GetComponent<UISprite>().spriteName = "jingdutiao 2";
         liangxin[currentItemIndex].SetActive(false);
