@@ -6,7 +6,7 @@ using Xunit;
 public class JobTests : GameTest
 {
     [Fact]
-    public void Job01_StartLoadsAFreshProfileSetsTheLanguageAndShowsTheMenu()
+    public void StartLoadsAFreshProfileSetsTheLanguageAndShowsTheMenu()
     {
         Assert.Equal(2000, Data.gold);
         Assert.Equal(1, Data.maxLevel);
@@ -23,7 +23,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job02_TheMenuSoundSwitchTurnsMusicAndEffectsTogetherAndIsSaved()
+    public void TheMenuSoundSwitchTurnsMusicAndEffectsTogetherAndIsSaved()
     {
         Run("send GameUIManager OnSettingMusic");
         Assert.False(Data.isMusicOn || Data.isSoundOn);
@@ -38,7 +38,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job03_TheLanguageListSwitchesToChineseAndIsSaved()
+    public void TheLanguageListSwitchesToChineseAndIsSaved()
     {
         Run("send GameUIManager LanguageMove");
         Assert.True(UI.LanguageGroup.activeSelf);
@@ -55,7 +55,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job04_TheChapterMapCountsStarsLocksChaptersAndPages()
+    public void TheChapterMapCountsStarsLocksChaptersAndPages()
     {
         Run("send GameUIManager OnPlayGame", "wait 0.1");
         Assert.True(UI.normalMap.activeSelf);
@@ -88,7 +88,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job05_EnteringALevelPreviewsCountsDownAndBringsTheChosenBall()
+    public void EnteringALevelPreviewsCountsDownAndBringsTheChosenBall()
     {
         Run("send GameUIManager OnPlayGame", "send GameUIManager onMode1", "send 3 onButtonClick");
         Assert.True(UI.Game.activeSelf);
@@ -116,7 +116,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job06_TapsCatchAndLetGoOfThePointAndPowerSpeedsTheSwing()
+    public void TapsCatchAndLetGoOfThePointAndPowerSpeedsTheSwing()
     {
         Play(3);
         Run("send GameUIManager ZFunctionClick");
@@ -134,7 +134,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job07_ABoardHitCostsAHeartAndCracksTheBallAndTheLastHeartKills()
+    public void ABoardHitCostsAHeartAndCracksTheBallAndTheLastHeartKills()
     {
         Play(3);
         Run("touch Board");
@@ -155,7 +155,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job08_ACoinAddsGoldAndIsSavedAtOnce()
+    public void ACoinAddsGoldAndIsSavedAtOnce()
     {
         Play(3);
         Run("touch gold");
@@ -167,7 +167,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job09_AWinShowsStarsAndTheRewardAndIsSaved()
+    public void AWinShowsStarsAndTheRewardAndIsSaved()
     {
         Play(3);
         Run("touch Finish", "wait 5");
@@ -184,7 +184,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job10_TheCartLevelTakesFiveBallsAgainstTheClock()
+    public void TheCartLevelTakesFiveBallsAgainstTheClock()
     {
         Play(6);
         UILabel count = UI.Generate.GetComponent<Generate>().LevelPrefab[5].GetComponent<LevelManager>().finish.GetComponent<Finish>().Count;
@@ -214,7 +214,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job11_ALosePaysFiftyGoldAndATapRetries()
+    public void ALosePaysFiftyGoldAndATapRetries()
     {
         Play(3);
         Run("touch qiang");
@@ -231,7 +231,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job12_AfterAWinTheNextLevelOpensAndTheMapAndMenuAreReached()
+    public void AfterAWinTheNextLevelOpensAndTheMapAndMenuAreReached()
     {
         Play(3);
         Run("touch Finish", "wait 5", "send GameUIManager NextLevel", "wait 1.1");
@@ -248,7 +248,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job13_PauseFreezesTheGameAndItsSlidersAreSaved()
+    public void PauseFreezesTheGameAndItsSlidersAreSaved()
     {
         Play(3);
         Run("send GameUIManager OnPause");
@@ -266,7 +266,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job14_PowerUpsComeFromStockAndNoneLeftOpensTheBuyPanel()
+    public void PowerUpsComeFromStockAndNoneLeftOpensTheBuyPanel()
     {
         Play(3);
         Run("send GameUIManager OnShield");
@@ -297,7 +297,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job15_ARocketWarnsThenKillsTheBall()
+    public void ARocketWarnsThenKillsTheBall()
     {
         Play(57);
         Assert.True(WaitFor(() => UI.gantanhao.activeSelf, 20));
@@ -310,7 +310,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job16_ARobotWakesHitsAndIsResetOnRetry()
+    public void ARobotWakesHitsAndIsResetOnRetry()
     {
         Play(4);
         GameObject board = Find("robotBoard");
@@ -336,7 +336,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job17_TheFirstLevelsTutorialPausesWithHintsAndIsSaved()
+    public void TheFirstLevelsTutorialPausesWithHintsAndIsSaved()
     {
         Play(1);
         Run("move item1 0 20 0 -1", "wait 0.1");
@@ -358,7 +358,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job18_TheShopSellsABallForGoldAndPutsItInUse()
+    public void TheShopSellsABallForGoldAndPutsItInUse()
     {
         Run("send GameUIManager OnShop");
         Assert.True(UI.Shop.activeSelf);
@@ -393,7 +393,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job19_TheShopLevelsABallUpForGoldAndRefusesWhenPoor()
+    public void TheShopLevelsABallUpForGoldAndRefusesWhenPoor()
     {
         Run("send GameUIManager OnShop", "send ShopUIManager onShengjiClick");
         Assert.Equal("2000", Shop.shengjiJinbi.text);
@@ -411,7 +411,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job20_TheShopStrengthensPowerUpsForGoldAndRefusesWhenPoor()
+    public void TheShopStrengthensPowerUpsForGoldAndRefusesWhenPoor()
     {
         Run("send GameUIManager OnShop", "send ShopUIManager OnJiaQiangClick");
         Assert.Equal("4000", Shop.goldLabel[0].text);
@@ -434,7 +434,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job21_PaidItemsGoToTheStoreWhichAnswersUnpaidAndTheReviewPays()
+    public void PaidItemsGoToTheStoreWhichAnswersUnpaidAndTheReviewPays()
     {
         Run("send GameUIManager OnShop", "send ShopUIManager onChongzhiClick");
         Run("send ShopUIManager buyLiBao6", "send ShopUIManager buyLiBao18", "send ShopUIManager buyGold1");
@@ -451,7 +451,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job22_ShareCapturesTheScreenAndTheLeaderboardOpens()
+    public void ShareCapturesTheScreenAndTheLeaderboardOpens()
     {
         Run("send GameUIManager share");
         Assert.True(File.Exists(Path.Combine(SaveFolder, "screenCapture.png")));
@@ -461,7 +461,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job23_TheBackKeyAsksToQuit()
+    public void TheBackKeyAsksToQuit()
     {
         Run("key Escape");
         Assert.True(UI.quitPanel.activeSelf);
@@ -472,7 +472,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job24_TheDebugOverlayGivesGoldOpensChaptersAndResets()
+    public void TheDebugOverlayGivesGoldOpensChaptersAndResets()
     {
         Run("gui Gold");
         Assert.Equal(2000, Data.gold);
